@@ -1,0 +1,53 @@
+using UnityEngine;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using System.IO;
+using System.Text;
+
+/// <summary>
+/// The XML of recorded hint lines for one level, written in the editor and read back from
+/// Resources.
+/// </summary>
+[XmlRoot("MonsterCollection")]
+public class LinesContainer
+{
+    [XmlArray("Lines")]
+    [XmlArrayItem("Points")]
+    public List<LineRecord> lines = new List<LineRecord>();
+    string helpPath = "Help/";
+
+    public void Save(int level)
+    {
+        // An editor-only project path with no extension; Resources.Load finds the file only if it
+        // is saved as a text asset.
+        string path = "Assets/Resources/Help/help" + level.ToString();
+
+        XmlSerializer serializer = new XmlSerializer(typeof(LinesContainer));
+        FileStream stream = new FileStream(path, FileMode.Create);
+        StreamWriter textWriter = new StreamWriter(stream, Encoding.UTF8);
+        serializer.Serialize(textWriter, this);
+        // Closing the stream without flushing the writer can leave buffered XML unwritten.
+        stream.Close();
+    }
+
+    public void Read(int level)
+    {
+        string path = string.Empty;
+        string resPath = path + helpPath + "help" + level.ToString();
+
+        TextAsset txAsset = Resources.Load(resPath) as TextAsset;
+        // Code page 65001 is UTF-8, the same encoding used by Save.
+        Encoding newEncoding = Encoding.GetEncoding(65001);
+        // txAsset is null when no help file exists for the level, so this throws.
+        byte[] bytes = newEncoding.GetBytes(txAsset.text);
+
+        XmlSerializer serializer = new XmlSerializer(
+                                        typeof(LinesContainer));
+        MemoryStream stream = new MemoryStream(bytes);
+        LinesContainer tempMCollection = 
+                 serializer.Deserialize(stream) as LinesContainer;
+
+        this.lines = tempMCollection.lines;
+        stream.Close();
+    }
+}

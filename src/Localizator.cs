@@ -1,0 +1,72 @@
+using UnityEngine;
+using SmartLocalization;
+
+/// <summary>
+/// A persistent singleton: the first instance survives scene loads and any later duplicate destroys
+/// its own object.
+/// </summary>
+public class Localizator : MonoBehaviour {
+    public static Localizator instance;
+
+    private LanguageManager languageManager;
+
+    /// <summary>
+    /// Если не пустая то будет использован желаемый язык, в другом случае
+    /// выбранный в настройках.
+    /// </summary>
+    public string language = "en";
+
+    void Awake()
+    {
+        if (instance != null)
+        {
+            Destroy(this.gameObject);
+        }
+        else
+        {
+            instance = this;
+            DontDestroyOnLoad(this);
+        }
+    }
+
+    /// <summary>
+    /// Определение активного варианта языка
+    /// </summary>
+    /// <returns></returns>
+    private string GetCurrentLanguage()
+    {
+        // The field defaults to "en", so the system language is consulted only when it is set
+        // empty in the inspector.
+        if (language != string.Empty)
+        {
+            return language;
+        }
+
+        if (Application.systemLanguage == SystemLanguage.Russian)
+        {
+            return "ru";
+        }
+        else
+        {
+            return "en";
+        }
+    }
+
+	// Use this for initialization
+	void Start () {
+        // Get the LanguageManager Instance. Asserts over instances.
+        languageManager = LanguageManager.Instance;
+
+        // Set a new language. This is what you call when you use a language buttons or dropdown.
+		languageManager.ChangeLanguage(GetCurrentLanguage());
+	}
+
+    /// <summary>
+    /// languageManager is assigned in Start, so calling this earlier, for example from another
+    /// Awake, would dereference null.
+    /// </summary>
+    public string GetText(string key)
+    {
+        return languageManager.GetTextValue(key);
+    }
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ScreenSize : MonoBehaviour 
+{
+    private Text text;
+
+	// Use this for initialization
+	void Start () 
+    {
+        text = GetComponent<Text>();
+	}
+	
+	// Update is called once per frame
+	void Update () 
+    {
+        // Debug overlay showing the current screen resolution each frame.
+        text.text = "W: " + Screen.width + " H: " + Screen.height;
+	}
+}
