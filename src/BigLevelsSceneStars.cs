@@ -35,4 +35,9 @@ public class BigLevelsSceneStars : MonoBehaviour
 			Singleton<GameSceneManager>.instance.sgm.savedData.starsCount--;
 		ShowStars();
 	}
+
+	void OnDestroy () {
+		EventManager.Unsubscribe(DrawLineManager.eOnstopDraw, OnNewLine);
+		EventManager.Unsubscribe(GameSceneManager.eOnGameRestore, OnGameRestore);
+	}
 }

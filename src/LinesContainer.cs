@@ -26,8 +26,7 @@ public class LinesContainer
         FileStream stream = new FileStream(path, FileMode.Create);
         StreamWriter textWriter = new StreamWriter(stream, Encoding.UTF8);
         serializer.Serialize(textWriter, this);
-        // Closing the stream without flushing the writer can leave buffered XML unwritten.
-        stream.Close();
+        textWriter.Close();
     }
 
     public void Read(int level)

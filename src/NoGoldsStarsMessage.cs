@@ -21,11 +21,10 @@ public class NoGoldsStarsMessage : MonoBehaviour
     private void Show()
     {
         int gst = 0;
-        if (needsStars == 0)
+        int needs = needsStars;
+        if (needs == 0)
         {
-            // This overwrites the field, so on the next OnEnable needsStars is no longer 0 and gst
-            // stays 0; the shown need then becomes the full threshold.
-            needsStars = Singleton<WorldsSceneUI>.instance.countStars2UnlockUnderwater;
+            needs = Singleton<WorldsSceneUI>.instance.countStars2UnlockUnderwater;
             gst = PlayerData.AllGroundStarsCount();
         }
         
@@ -35,7 +34,7 @@ public class NoGoldsStarsMessage : MonoBehaviour
         t.text = Localizator.instance.GetText(
             "Your do not have enought Gold Stars.") + " \r\n" +
             Localizator.instance.GetText("You have") + " " + hgst.ToString() + ", " +
-            Localizator.instance.GetText("but need") + " " + (needsStars - gst).ToString() + ".";
+            Localizator.instance.GetText("but need") + " " + (needs - gst).ToString() + ".";
     }
 
     /// <summary>

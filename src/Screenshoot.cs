@@ -52,5 +52,6 @@ public class Screenshoot : Singleton<Screenshoot>
 
 	public void SaveScreenhot() 
 	{
+        System.IO.File.WriteAllBytes(ShareImage.imagePath, tex.EncodeToJPG());
     }
 }

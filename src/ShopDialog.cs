@@ -67,15 +67,15 @@ public class ShopDialog : Singleton<ShopDialog>
             {
                 texts[i] = FindsTextField(shopButtons[i].transform.parent.gameObject);
 
-                // skuDetails must line up with shopButtons by index. If it is null on the first
-                // pass, the labels are never priced, because the flag is set anyway.
+                // skuDetails must line up with shopButtons by index. While it is null the labels
+                // stay as they are, to be priced on a later pass.
                 if (InAppBilling.skuDetails != null)
                 {
                     texts[i].text = Localizator.instance.GetText(texts[i].text) + " (" + InAppBilling.skuDetails[i] + ")";
                 }
             }
 
-            isTextUpdated = true;
+            isTextUpdated = InAppBilling.skuDetails != null;
         }
 
         if (restore != null)

@@ -17,10 +17,9 @@ public class StarsCountMsg : MonoBehaviour {
 		int groundStarsCount = PlayerData.AllGroundStarsCount();
 		Text text = GetComponent<Text>();
 		text.text = 
-			Localizator.instance.GetText("Your should have at least") + " " 
-			+  countStars2UnlockUnderwater.ToString() + " " + Localizator.instance.GetText("stars") + "! \r\n" 
-				+ Localizator.instance.GetText("Your needs further") + " " 
-				+ (countStars2UnlockUnderwater - groundStarsCount).ToString() + "!"; 
+			Localizator.instance.GetText("Your should have at least")
+				.Replace("&1", countStars2UnlockUnderwater.ToString())
+				.Replace("&2", (countStars2UnlockUnderwater - groundStarsCount).ToString());
 	}
 
 	void OnEnable() {
