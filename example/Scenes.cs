@@ -202,7 +202,6 @@ public static class Scenes
         LevelsUIHandle handle = Make("LevelsHandle", canvas).AddComponent<LevelsUIHandle>();
         handle.noAdsButton = MakeButton("NoAds", canvas, "No ads");
         MakeButton("Home", canvas, "Home");
-        GoldStars(canvas);
         Overlay(canvas);
     }
 
