@@ -51,7 +51,8 @@ public static class Host
                     Input.Mouse(points.Last(), false);
                     break;
                 case "move":
-                    Find(w[1]).transform.position = new Vector3(Number(w[2]), Number(w[3]), Find(w[1]).transform.position.z);
+                    Transform moved = Find(w[1]).transform;
+                    moved.position = new Vector3(Number(w[2]), Number(w[3]), moved.position.z);
                     break;
                 case "wait":
                     for (int i = 0; i < Math.Round(Number(w[1]) / Time.deltaTime); i++) Engine.Frame();

@@ -4,8 +4,6 @@ using Xunit;
 
 public class BigLevelTests : Game
 {
-    private static int LineCount() => Engine.Objects.Count(g => g.GetComponent<LineRenderer>() != null);
-
     [Fact]
     public void StateIsKeptWhenLeftAndRestoredOnReturn()
     {
@@ -16,7 +14,7 @@ public class BigLevelTests : Game
         Restart();
         Run("scene BigLevelScene", "wait 0.1");
         Assert.Equal(new Vector3(3f, 4f), Find("Box").transform.position);
-        Assert.Equal(2, LineCount());
+        Assert.Equal(2, Lines().Length);
         Assert.Equal("18", TextOf("Stars"));
         Run("draw 5,5 6,6");
         Assert.Equal("17", TextOf("Stars"));
@@ -32,7 +30,7 @@ public class BigLevelTests : Game
         Assert.Equal("19", TextOf("StarsCount"));
         Run("scene StartScene", "scene BigLevelScene", "wait 0.1");
         Assert.Equal(new Vector3(0f, 2f), Find("Box").transform.position);
-        Assert.Equal(0, LineCount());
+        Assert.Equal(0, Lines().Length);
         Assert.Equal("20", TextOf("Stars"));
     }
 

@@ -79,6 +79,9 @@ public abstract class Game : IDisposable
 
     protected static float Alpha(string name) => Find(name).GetComponent<Image>().color.a;
 
+    protected static LineRenderer[] Lines() =>
+        Engine.Objects.Select(g => g.GetComponent<LineRenderer>()).Where(l => l != null).ToArray();
+
     protected static float Motor() => Find("Truck").GetComponentInChildren<WheelJoint2D>().motor.motorSpeed;
 
     protected static bool Playing(string clip) =>

@@ -12,9 +12,6 @@ public class LevelTests : Game
         Run("scene GameScene");
     }
 
-    private static LineRenderer[] Lines() =>
-        Engine.Objects.Select(g => g.GetComponent<LineRenderer>()).Where(l => l != null).ToArray();
-
     [Fact]
     public void DrawingWaitsForTheInfoDialogAndChargesEachLineButTheFirst()
     {
