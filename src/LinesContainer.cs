@@ -18,9 +18,9 @@ public class LinesContainer
 
     public void Save(int level)
     {
-        // An editor-only project path with no extension; Resources.Load finds the file only if it
-        // is saved as a text asset.
-        string path = "Assets/Resources/Help/help" + level.ToString();
+        // An editor-only project path; the .xml extension makes it a text asset that Resources.Load
+        // finds.
+        string path = "Assets/Resources/Help/help" + level.ToString() + ".xml";
 
         XmlSerializer serializer = new XmlSerializer(typeof(LinesContainer));
         FileStream stream = new FileStream(path, FileMode.Create);

@@ -16,7 +16,7 @@ public class ExtrasTests : Game
     {
         PlayFirstLevel();
         Run("draw 0,0 1,1 2,1", "draw 3,0 4,1", "click Recorder SaveLines 7");
-        Assert.True(File.Exists("Assets/Resources/Help/help7"));
+        Assert.True(File.Exists("Assets/Resources/Help/help7.xml"));
         Run("click Recorder ReadLines 7");
         LinesContainer container = Find("Recorder").GetComponent<RecorderDrawLines>().container;
         Assert.Equal(2, container.lines.Count);

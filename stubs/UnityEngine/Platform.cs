@@ -3,7 +3,7 @@
 // file, a key and its value a line, tab between, under Application.persistentDataPath, which the
 // setting GAME_DATA_PATH can point elsewhere. Resources are read from Assets/Resources under the
 // working directory, as in the editor: a .prefab file loads as an empty GameObject, any other file
-// as a TextAsset. The system language follows LANG.
+// with an extension as a TextAsset, and one without is not imported. The system language follows LANG.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -70,7 +70,7 @@ namespace UnityEngine
             string full = Path.Combine(Directory.GetCurrentDirectory(), "Assets", "Resources", path);
             string dir = Path.GetDirectoryName(full);
             string file = Directory.Exists(dir)
-                ? Directory.GetFiles(dir).FirstOrDefault(f => f == full || Path.ChangeExtension(f, null) == full)
+                ? Directory.GetFiles(dir).FirstOrDefault(f => Path.HasExtension(f) && Path.ChangeExtension(f, null) == full)
                 : null;
             if (file == null) return null;
             if (file.EndsWith(".prefab")) return new GameObject(Path.GetFileName(path), false);
