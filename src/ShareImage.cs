@@ -25,9 +25,9 @@ public class ShareImage : MonoBehaviour
         AndroidJavaClass uriClass =
             new AndroidJavaClass("android.net.Uri");
 
-        // The path is parsed as given, with no scheme, so the URI is a bare file path.
+        // A file URI, so that the receiving app can resolve the attachment.
         AndroidJavaObject uriObject =
-            uriClass.CallStatic<AndroidJavaObject>("parse", imagePath);
+            uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + imagePath);
 
         intentObject.Call<AndroidJavaObject>("putExtra",
             intentClass.GetStatic<string>("EXTRA_STREAM"),

@@ -41,7 +41,7 @@ public class ExtrasTests : Game
         byte[] jpeg = File.ReadAllBytes(ShareImage.imagePath);
         Assert.Equal(new byte[] { 0xFF, 0xD8 }, jpeg.Take(2));
         Run("click Share Share");
-        Assert.Contains("startActivity android.content.Intent {setAction(android.content.Intent.ACTION_SEND), putExtra(android.content.Intent.EXTRA_STREAM, android.net.Uri.parse(" + ShareImage.imagePath + ")), setType(image/jpeg)}", Printed);
+        Assert.Contains("startActivity android.content.Intent {setAction(android.content.Intent.ACTION_SEND), putExtra(android.content.Intent.EXTRA_STREAM, android.net.Uri.parse(file://" + ShareImage.imagePath + ")), setType(image/jpeg)}", Printed);
     }
 
     [Fact]
