@@ -62,11 +62,15 @@ public class Localizator : MonoBehaviour {
 	}
 
     /// <summary>
-    /// languageManager is assigned in Start, so calling this earlier, for example from another
-    /// Awake, would dereference null.
+    /// Called before Start, for example from the OnEnable of a text in the same scene, it sets the
+    /// language itself first.
     /// </summary>
     public string GetText(string key)
     {
+        if (languageManager == null)
+        {
+            Start();
+        }
         return languageManager.GetTextValue(key);
     }
 }

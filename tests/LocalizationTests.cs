@@ -1,4 +1,6 @@
 using System;
+using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class LocalizationTests : Game
@@ -24,6 +26,17 @@ public class LocalizationTests : Game
         Run("click Overlay OnDialogButtonGray", "click Worlds OnShopButton");
         Assert.Equal("Восстановить покупки", TextOf("Restore"));
         Assert.Equal("Без рекламы ($1.99)", TextOf("Pack0"));
+    }
+
+    [Fact]
+    public void TextBesideTheLocalizatorIsTranslatedBeforeItStarts()
+    {
+        Engine.Reset();
+        new GameObject("Managers").AddComponent<Localizator>();
+        GameObject label = new GameObject("Label");
+        label.AddComponent<Text>().text = "Your do not have enought Gold Stars.";
+        label.AddComponent<LocalizationText>();
+        Assert.Equal("You do not have enough Gold Stars.", label.GetComponent<Text>().text);
     }
 
     [Fact]
