@@ -25,7 +25,15 @@ public class Screenshoot : Singleton<Screenshoot>
 
         if (grab)
         {
-            // A new texture is created on each grab and the previous one is not released.
+            // The previous grab's texture and sprite are released before a new one is made.
+            if (tex)
+            {
+                Destroy(tex);
+                if (img)
+                {
+                    Destroy(img.sprite);
+                }
+            }
             tex = new Texture2D(width, height, TextureFormat.RGB24, false);
             tex.ReadPixels(
                      new Rect(0, 0, width, height),
