@@ -56,7 +56,7 @@ public class SoundManager : MonoBehaviour {
     }
 
 	public void PlayTruckMove (bool isPlay) {
-		if (PlayerData.isSound) {
+		if (PlayerData.isSound || !isPlay) {
 			if (isPlay)
 				truckMove.Play();
 			else
