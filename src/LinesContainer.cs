@@ -31,14 +31,11 @@ public class LinesContainer
 
     public void Read(int level)
     {
-        string path = string.Empty;
-        string resPath = path + helpPath + "help" + level.ToString();
+        string resPath = helpPath + "help" + level.ToString();
 
         TextAsset txAsset = Resources.Load(resPath) as TextAsset;
-        // Code page 65001 is UTF-8, the same encoding used by Save.
-        Encoding newEncoding = Encoding.GetEncoding(65001);
         // txAsset is null when no help file exists for the level, so this throws.
-        byte[] bytes = newEncoding.GetBytes(txAsset.text);
+        byte[] bytes = Encoding.UTF8.GetBytes(txAsset.text);
 
         XmlSerializer serializer = new XmlSerializer(
                                         typeof(LinesContainer));
