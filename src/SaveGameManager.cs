@@ -236,9 +236,7 @@ public class SaveGameManager
         binForm.Binder = new SavedDataBinder();
         memStream.Write(arrBytes, 0, arrBytes.Length);
         memStream.Seek(0, SeekOrigin.Begin);
-        System.Object obj = (System.Object)binForm.Deserialize(memStream);
-
-        return obj;
+        return binForm.Deserialize(memStream);
     }
 
     // Разрешает при чтении только типы сохраненного уровня
