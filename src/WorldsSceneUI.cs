@@ -27,7 +27,6 @@ public class WorldsSceneUI : Singleton<WorldsSceneUI>  {
 	/// With 220 required and 180 earned, &amp;2 is 40.
 	/// </summary>
 	private string BuildErrorStarsMessage() {
-        int countStars2UnlockUnderwater = this.countStars2UnlockUnderwater;
 		int groundStarsCount = PlayerData.AllGroundStarsCount();
 		int needStars = countStars2UnlockUnderwater - groundStarsCount;
         string result = Localizator.instance.GetText("Your should have at least");
@@ -42,7 +41,6 @@ public class WorldsSceneUI : Singleton<WorldsSceneUI>  {
 	private string BuildAskBuyStarsMessage() {
         string result = Localizator.instance.GetText("Your do not have enought");
 
-        int countStars2UnlockUnderwater = this.countStars2UnlockUnderwater;
 		int groundStarsCount = PlayerData.AllGroundStarsCount();
         int needStars = countStars2UnlockUnderwater - groundStarsCount;
         result = result.Replace("&1", PlayerData.goldStars.ToString());
@@ -103,7 +101,6 @@ public class WorldsSceneUI : Singleton<WorldsSceneUI>  {
 	/// When earned stars already suffice, decStars is not positive and no gold is spent.
 	/// </summary>
 	public void OnUseGoldStars() {
-		int countStars2UnlockUnderwater = this.countStars2UnlockUnderwater;
 		int groundStarsCount = PlayerData.AllGroundStarsCount();
 		if (PlayerData.goldStars + groundStarsCount >= countStars2UnlockUnderwater) {
 			Singleton<PurchaseUI>.instance.Disable();
