@@ -20,21 +20,19 @@ public class NoGoldsStarsMessage : MonoBehaviour
     /// </summary>
     private void Show()
     {
-        int gst = 0;
+        int groundStarsCount = 0;
         int needs = needsStars;
         if (needs == 0)
         {
             needs = Singleton<WorldsSceneUI>.instance.countStars2UnlockUnderwater;
-            gst = PlayerData.AllGroundStarsCount();
+            groundStarsCount = PlayerData.AllGroundStarsCount();
         }
-        
-        int hgst = PlayerData.goldStars;
 
         Text t = this.GetComponent<Text>();
         t.text = Localizator.instance.GetText(
             "Your do not have enought Gold Stars.") + " \r\n" +
-            Localizator.instance.GetText("You have") + " " + hgst.ToString() + ", " +
-            Localizator.instance.GetText("but need") + " " + (needs - gst).ToString() + ".";
+            Localizator.instance.GetText("You have") + " " + PlayerData.goldStars.ToString() + ", " +
+            Localizator.instance.GetText("but need") + " " + (needs - groundStarsCount).ToString() + ".";
     }
 
     /// <summary>
